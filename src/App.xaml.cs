@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 
 namespace SLClientMapsSimple
 {
@@ -16,6 +14,7 @@ namespace SLClientMapsSimple
             this.Startup += this.Application_Startup;
             this.Exit += this.Application_Exit;
             this.UnhandledException += this.Application_UnhandledException;
+            this.ApplicationLifetimeObjects.Add(new WebContext());
 
             // Handlers are attached before the XAML loads, so Startup and exceptions raised during
             // loading are already covered.
