@@ -2,6 +2,7 @@ using System.Windows.Controls;
 using System.Windows.Browser;
 using Microsoft.Maps.MapControl;
 using System.Linq;
+using System.Globalization;
 using System.Windows.Input;
 
 namespace SLClientMapsSimple
@@ -73,8 +74,8 @@ namespace SLClientMapsSimple
                             current = new Pushpin
                             {
                                 Location = new Location(
-                                               double.Parse(pinData[0]),
-                                               double.Parse(pinData[1]))
+                                               double.Parse(pinData[0], CultureInfo.InvariantCulture),
+                                               double.Parse(pinData[1], CultureInfo.InvariantCulture))
                             };
                         }
 
@@ -97,7 +98,7 @@ namespace SLClientMapsSimple
             Pushpin pin = sender as Pushpin;
             Location l = pin.Location;
             string newMessage =
-                string.Format("Lat={0};Lng={1}", l.Latitude, l.Longitude);
+                string.Format(CultureInfo.InvariantCulture, "Lat={0};Lng={1}", l.Latitude, l.Longitude);
             // The page must define a global wpfDisplayMessage function, which receives e.g.
             // "Lat=47.6;Lng=-122.3".
             HtmlPage.Window.Invoke("wpfDisplayMessage", newMessage);

@@ -43,7 +43,7 @@ namespace SLClientMapsSimple.Web
                     output.WriteLine("error: " + e.Message);
                 }
                 string mode = map.Mode is AerialMode aerial ? (aerial.Labels ? "Aerial with labels" : "Aerial") : "Road";
-                output.WriteLine(mode + "; pins:" + string.Concat(pins.Select(p => $" {p.Location.Latitude},{p.Location.Longitude}")));
+                output.WriteLine(mode + "; pins:" + string.Concat(pins.Select(p => FormattableString.Invariant($" {p.Location.Latitude},{p.Location.Longitude}"))));
             }
         }
     }
