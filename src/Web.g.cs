@@ -18,7 +18,7 @@ namespace SLClientMapsSimple
         /// <summary>
         /// Gets the singleton context instance
         /// </summary>
-        public static WebContext Current
+        public new static WebContext Current
         {
             get
             {
